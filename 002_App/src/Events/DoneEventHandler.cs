@@ -1,0 +1,4 @@
+namespace App.Events
+{
+    public delegate void DoneEventHandler(object sender, NamedStatusEventArgs e);
+}

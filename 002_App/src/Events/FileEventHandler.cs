@@ -1,0 +1,4 @@
+namespace App.Events
+{
+    public delegate void FileEventHandler(object sender, DetailedStatusEventArgs e);
+}

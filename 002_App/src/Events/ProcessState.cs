@@ -1,0 +1,11 @@
+namespace App.Events
+{
+    enum ProcessState : byte
+    {
+        Idle,
+        Started,
+        Processing,
+        Completed,
+        Failed
+    }
+}

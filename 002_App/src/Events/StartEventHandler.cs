@@ -1,0 +1,4 @@
+namespace App.Events
+{
+    public delegate void StartEventHandler(object sender, StatusEventArgs e);
+}

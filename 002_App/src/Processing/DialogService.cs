@@ -1,0 +1,80 @@
+using System;
+using System.Diagnostics;
+using App.Events;
+using App.Resources;
+using App.Dialogs;
+using App.Contracts;
+
+namespace App.Processing
+{
+    class DialogService : UpdaterBase, IDialogService
+    {
+        #region public
+        public bool ShowAboutForm()
+        {
+            try
+            {
+                //show about form
+                AboutBox caf = new AboutBox();
+                caf.ShowDialog();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                AppServices.NotifyManager.NotifyError(AppMessages.ApplicationError + ex.Message);
+                return false;
+            }
+        }
+        public bool ShowOptionsForm()
+        {
+            try
+            {
+                //show options form
+                OptionsForm cof = new OptionsForm();
+                cof.ShowDialog();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                AppServices.NotifyManager.NotifyError(AppMessages.ApplicationError + ex.Message);
+                return false;
+            }
+        }
+
+        public System.Windows.Forms.DialogResult ShowPassForm(ref bool isEncrypt, out string password)
+        {
+            System.Windows.Forms.DialogResult dr = System.Windows.Forms.DialogResult.None;
+            password = String.Empty;
+            try
+            {
+                //show password form
+                PasswordDialog pf = new PasswordDialog();
+                dr = pf.PromptPassword(isEncrypt);
+                    
+                password = pf.Password;
+                isEncrypt = pf.Encrypt;
+                return dr;
+            }
+            catch (Exception ex)
+            {
+                AppServices.NotifyManager.NotifyError(AppMessages.ApplicationError + ex.Message);
+                return dr;
+            }
+        }
+        public bool ShowHelpForm()
+        {
+            try
+            {
+                Process.Start(AppSettings.Default.AppURL);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                AppServices.NotifyManager.NotifyError(AppMessages.ApplicationError + ex.Message);
+                return false;
+            }
+
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using App.Events;
+using Encryption;
+using App.Resources;
+using App.Contracts;
+
+namespace App.Processing
+{
+    class FileProcessor : UpdaterBase
+    {
+        private static List<string> _files = new List<string>();
+        private static bool _isEncrypt = false;
+        private static String _password;
+        //events---------
+        //event StartProcessing
+        public event StartEventHandler StartProcessing;
+        public event DoneEventHandler DoneProcessing;
+        public event FileEventHandler FileProcessing;
+        protected virtual void OnStartProcessing(StatusEventArgs e)
+        {
+            if (StartProcessing != null)
+                StartProcessing(this, e);
+        }
+        //event DoneProcessing
+        protected virtual void OnDoneProcessing(NamedStatusEventArgs e)
+        {
+            if (DoneProcessing != null)
+                DoneProcessing(this, e);
+        }
+        //event FileProcessing
+        protected virtual void OnFileProcessing(DetailedStatusEventArgs e)
+        {
+            if (FileProcessing != null)
+                FileProcessing(this, e);
+        }
+        //private
+        private static void GetAllFolders(string path) 
+        {
+            foreach (string folder in Directory.GetDirectories(path))
+            {
+                GetAllFolders(folder);
+            }
+            _files.AddRange(Directory.GetFiles(path, StringDecoder.Decode(")Ĭȫ")));
+        }
+        //notify exception
+        private static void NotifyException(String message)
+        {
+            if (_isEncrypt)
+                AppServices.NotifyManager.NotifyError(AppMessages.EncryptionError + message);
+            else
+                AppServices.NotifyManager.NotifyError(AppMessages.DecryptionError + message);
+        }
+        private void StartProcess()
+        {
+            try
+            {
+                OnStartProcessing(new StatusEventArgs(_isEncrypt, _files.Count));
+                foreach (String file in _files)
+                {
+                    OnFileProcessing(new DetailedStatusEventArgs(_isEncrypt, file));
+                    if (_isEncrypt)
+                    {
+
+                        //encrypt file
+                        Encryptor.EncryptFile(file, AppServices.ConfigManager.GetTargetFileName(file), _password);
+                    }
+                    else
+                    {
+                        //decrypt file
+                        Encryptor.DecryptFile(file, AppServices.ConfigManager.GetSourceFileName(file), _password);
+                    }
+                    //finalize file operation
+                    AppServices.ConfigManager.FinalizeFile(file);
+                }
+                OnDoneProcessing(new NamedStatusEventArgs(_isEncrypt, String.Empty, _files.Count));
+            }
+            catch (Exception err)
+            {
+                OnDoneProcessing(new NamedStatusEventArgs(_isEncrypt, err.Message, _files.Count));
+            }
+        }
+        private bool ProcessFile(String file)
+        {
+            bool result = false;
+            if (!File.Exists(file))
+            {
+                AppServices.NotifyManager.NotifyError(AppMessages.FileDoesntExists);
+            }
+            try
+            {
+                 //reset changes
+                _files.Clear();
+                _files.Add(file);
+                //show password selection form
+                System.Windows.Forms.DialogResult r = AppServices.FormManager.ShowPassForm(ref _isEncrypt, out _password);
+                if (r != System.Windows.Forms.DialogResult.OK) return result;
+                //init Thread
+                ThreadStart del = new ThreadStart(StartProcess);
+                Thread operationProcess = new Thread(del);
+                //run process
+                operationProcess.Start();
+            }
+            catch (Exception ex)
+            {
+                NotifyException(ex.Message);
+            }
+            return result;
+        }
+        private bool SelectFile(Boolean isEncrypt)
+        {
+            _isEncrypt = isEncrypt;
+            bool result = false;
+            //notify user
+            OpenFileDialog fDialog = new OpenFileDialog();
+            string dialogTitle = AppMessages.DecryptFileDialog;
+            if (_isEncrypt) dialogTitle = AppMessages.EncryptFileDialog;
+            try
+            {
+                //inint dialog params
+                fDialog.Title = dialogTitle;
+                //show user dialog
+                System.Windows.Forms.DialogResult r = fDialog.ShowDialog();
+                if (r != System.Windows.Forms.DialogResult.OK) return result;
+                //start process
+                result = ProcessFile(fDialog.FileName);
+            }
+            catch (Exception ex)
+            {
+                NotifyException(ex.Message);
+            }
+            return result;
+        }
+        private bool ConfirmAndStart()
+        {
+            bool result = false;
+            try
+            {
+                //show password selection form
+                System.Windows.Forms.DialogResult dialogResult = AppServices.FormManager.ShowPassForm(ref _isEncrypt, out _password);
+                if (dialogResult != System.Windows.Forms.DialogResult.OK) return result;
+                //init Thread
+                ThreadStart del = new ThreadStart(StartProcess);
+                Thread operationProcess = new Thread(del);
+                //run process
+                operationProcess.Start();
+            }
+            catch (Exception ex)
+            {
+                NotifyException(ex.Message);
+            }
+            return result;
+        }
+        public bool PickFolder(Boolean isEncrypt)
+        {
+            _isEncrypt = isEncrypt;
+            bool result = false;
+            FolderBrowserDialog fDialog = new FolderBrowserDialog();
+            //setup default path
+            fDialog.SelectedPath = AppSettings.Default.EncryptRootFolder;
+            string dialogTitle = AppMessages.DecryptFolderDialog;
+            if (_isEncrypt) dialogTitle = AppMessages.EncryptFolderDialog;
+            try
+            {
+                //inint dialog params
+                fDialog.Description = dialogTitle;
+                //show user dialog
+                System.Windows.Forms.DialogResult r = fDialog.ShowDialog();
+                if (r != System.Windows.Forms.DialogResult.OK) return result;
+                //store new value
+                String newPath = fDialog.SelectedPath;
+                AppSettings.Default.EncryptRootFolder = newPath;
+                //build list with files
+                _files.Clear();
+                GetAllFolders(newPath);
+                if (_files.Count == 0)
+                {
+                    AppServices.NotifyManager.Notify(AppMessages.ThereIsNoDataForProcessing);
+                    return result;
+                }
+                result = ConfirmAndStart();
+            }
+            catch (Exception ex)
+            {
+                NotifyException(ex.Message);
+            }
+            return result;
+        }
+        #region public
+        //encrypt/decrypt one file
+        public bool EncryptFile()
+        {
+            return SelectFile(true);
+        }
+        public bool EncryptFolder()
+        {
+            return PickFolder(true);
+        }
+        public bool ProcessPaths(string[] paths)
+        {
+            _isEncrypt = true;
+            bool result = false;
+            if (paths == null || paths.Length == 0)
+            {
+                AppServices.NotifyManager.Notify(AppMessages.ThereIsNoDataForProcessing);
+                return result;
+            }
+            try
+            {
+                //build list with files
+                _files.Clear();
+                foreach (string path in paths)
+                {
+                    if (Directory.Exists(path))
+                        GetAllFolders(path);
+                    else
+                        _files.Add(path);
+                }
+                result = ConfirmAndStart();
+            }
+            catch (Exception ex)
+            {
+                NotifyException(ex.Message);
+            }
+            return result;
+        }
+        public bool DecryptFile()
+        {
+            return SelectFile(false);
+        }
+
+        public bool DecryptFolder()
+        {
+            return PickFolder(false);
+        }
+        #endregion
+    }
+}
