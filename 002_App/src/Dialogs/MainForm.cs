@@ -876,7 +876,7 @@ namespace App.Dialogs
 
 		private void encryptToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.EncryptManager.CallEncryptFile();
+			bool flag = AppServices.EncryptManager.EncryptFile();
 		}
 
 		private void decryptToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -961,7 +961,7 @@ namespace App.Dialogs
 		{
 			string[] fileList = e.Data.GetData(DataFormats.FileDrop) as string[];
 			base.Focus();
-			AppServices.EncryptManager.EncryptFiles(fileList);
+			AppServices.EncryptManager.ProcessPaths(fileList);
 		}
 	}
 }

@@ -6,6 +6,10 @@ namespace App.Events
         Started,
         Processing,
         Completed,
-        Failed
+        Failed,
+        Infeasible,
+        Weak,
+        Feasible,
+        Strong
     }
 }

@@ -23,8 +23,8 @@ namespace App.Processing
             // remove ext added by encryption
             if (AppSettings.Default.IsAddEncExt == true)
             {
-                String ext = fileName.Substring(fileName.LastIndexOf(AppMessages.Separator));
-                String resultExt = ext.Replace(AppMessages.ExtName, String.Empty);
+                String ext = fileName.Substring(fileName.LastIndexOf(Separator));
+                String resultExt = ext.Replace(ExtName, String.Empty);
                 return fileName.Replace(ext, resultExt);
             }
             // keep the same extention
