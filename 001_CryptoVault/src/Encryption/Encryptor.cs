@@ -25,11 +25,7 @@ namespace Encryption
         /// <summary>
         /// Memory Counter instance
         /// </summary>
-        private static readonly PerformanceCounter memCounter = new PerformanceCounter
-            (
-             StringDecoder.Decode(""),
-             StringDecoder.Decode("")
-            );
+        private static PerformanceCounter memCounter;
         /// <summary>
         /// We want to avoid large memory usage on server and even Desktop
         /// so instead of returning all the free memory we return 40% of free memory 
@@ -41,6 +37,15 @@ namespace Encryption
             {
                 if (availableMemory < 0)
                 {
+                    try
+                    {
+                        memCounter = new PerformanceCounter(StringDecoder.Decode(""), StringDecoder.Decode(""));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // without the counter the whole buffer is used
+                        return availableMemory = BUFFER_SIZE;
+                    }
                     float freeMem = memCounter.NextValue();
                     double d = (freeMem / 2);
                     availableMemory = Convert.ToInt32(d * 0.40);
@@ -304,7 +309,7 @@ namespace Encryption
             catch (Exception)
             {
                 // Get rid of our failed attempt
-                if (File.Exists(destFile)) File.Delete(destFile);
+                if (destFile != inputPath && File.Exists(destFile)) File.Delete(destFile);
 
                 // Puke
                 throw;
@@ -444,7 +449,7 @@ namespace Encryption
             catch (Exception)
             {
                 // Get rid of our failed attempt
-                if (File.Exists(destFile)) File.Delete(destFile);
+                if (destFile != inputPath && File.Exists(destFile)) File.Delete(destFile);
 
                 // Puke
                 throw;

@@ -1,0 +1,40 @@
+/*
+ * Stand-in for kernel32.dll, built as libkernel32.so so that Mono finds it beside CryptoVault.dll.
+ * Holds only what CryptoApiHelper calls: GetLastError, and FormatMessage for the codes that the
+ * advapi32 stand-in sets (through SetLastError, which it calls here).
+ */
+#include <stdint.h>
+#include <stdio.h>
+
+static __thread uint32_t last_error;
+
+void SetLastError(uint32_t code)
+{
+    last_error = code;
+}
+
+uint32_t GetLastError(void)
+{
+    return last_error;
+}
+
+uint32_t FormatMessage(uint32_t flags, const char *source, uint32_t messageId, uint32_t languageId,
+                       char *buffer, uint32_t size, char **arguments)
+{
+    const char *text;
+    int written;
+
+    switch (messageId) {
+    case 87: text = "The parameter is incorrect."; break;
+    case 234: text = "More data is available."; break;
+    case 0x80090003u: text = "Bad Key."; break;
+    case 0x80090005u: text = "Bad Data."; break;
+    case 0x80090008u: text = "Invalid algorithm specified."; break;
+    case 0x80090014u: text = "Invalid provider type specified."; break;
+    default: return 0;
+    }
+    if (buffer == NULL || size == 0)
+        return 0;
+    written = snprintf(buffer, size, "%s", text);
+    return (uint32_t)(written < (int)size ? written : (int)size - 1);
+}
