@@ -80,7 +80,9 @@ namespace App.Processing
             }
             catch (Exception err)
             {
-                OnDoneProcessing(new NamedStatusEventArgs(_isEncrypt, err.Message, _files.Count));
+                //an empty name tells success, so an error without a message is named by its type
+                String name = err.Message == String.Empty ? err.GetType().FullName : err.Message;
+                OnDoneProcessing(new NamedStatusEventArgs(_isEncrypt, name, _files.Count));
             }
         }
         private bool ProcessFile(String file)
