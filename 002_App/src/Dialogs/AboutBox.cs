@@ -6,9 +6,10 @@ using App.Resources;
 namespace App.Dialogs
 {
     //shows the program's title, version and contacts
-    class AboutBox : Form
+    class AboutBox : PlainDialog
     {
         public AboutBox()
+            : base(new Size(300, 110))
         {
             FlowLayoutPanel infoPanel = new FlowLayoutPanel();
             infoPanel.Dock = DockStyle.Fill;
@@ -28,13 +29,6 @@ namespace App.Dialogs
             infoPanel.Controls.Add(btnOk);
             this.Controls.Add(infoPanel);
             this.AcceptButton = btnOk;
-            this.ClientSize = new Size(300, 150);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = AppSettings.Default.AppTitle;
         }
     }
 }

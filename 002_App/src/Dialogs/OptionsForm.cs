@@ -6,11 +6,12 @@ using App.Resources;
 namespace App.Dialogs
 {
     //user settings that no other screen sets
-    class OptionsForm : Form
+    class OptionsForm : PlainDialog
     {
         private CheckBox chkAddEncExt;
 
         public OptionsForm()
+            : base(new Size(292, 85))
         {
             chkAddEncExt = new CheckBox();
             chkAddEncExt.AutoSize = true;
@@ -28,13 +29,6 @@ namespace App.Dialogs
             this.Controls.AddRange(new Control[] { chkAddEncExt, btnOk, btnCancel });
             this.AcceptButton = btnOk;
             this.CancelButton = btnCancel;
-            this.ClientSize = new Size(292, 85);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = AppSettings.Default.AppTitle;
         }
 
         private void btnOk_Click(object sender, EventArgs e)
