@@ -120,12 +120,11 @@ int CryptDeriveKey(provider *hProv, uint32_t algid, hash *hBaseData, uint32_t fl
     if (length >= KEY_SIZE) {
         memcpy((*phKey)->secret, value, KEY_SIZE);
     } else {
-        memset(pad, 0x36, sizeof pad);
-        for (i = 0; i < (int)length; i++) pad[i] ^= value[i];
-        EVP_Digest(pad, sizeof pad, expanded, &half, type, NULL);
-        memset(pad, 0x5C, sizeof pad);
-        for (i = 0; i < (int)length; i++) pad[i] ^= value[i];
-        EVP_Digest(pad, sizeof pad, expanded + half, &half, type, NULL);
+        for (half = 0; half < 2; half++) {
+            memset(pad, half == 0 ? 0x36 : 0x5C, sizeof pad);
+            for (i = 0; i < (int)length; i++) pad[i] ^= value[i];
+            EVP_Digest(pad, sizeof pad, expanded + half * length, NULL, type, NULL);
+        }
         memcpy((*phKey)->secret, expanded, KEY_SIZE);
     }
     (*phKey)->encryptor = EVP_CIPHER_CTX_new();
