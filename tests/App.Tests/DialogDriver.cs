@@ -10,13 +10,12 @@ namespace App.Tests
 {
     // Answers the program's modal dialogs on the UI thread, a tenth of a second apart, as a user would:
     // picks the files and folders given, types the queued passwords (then cancels), notes every
-    // message box and answers it with MessageAnswer, and hands any other form to OtherForm.
+    // message box and answers it OK, and hands any other form to OtherForm.
     sealed class DialogDriver : IDisposable
     {
         public readonly List<string> Messages = new List<string>();
-        public readonly Queue<string[]> Passwords = new Queue<string[]>();
+        private readonly Queue<string[]> passwords = new Queue<string[]>();
         public string FileToOpen, FileToSave, FolderToPick;
-        public DialogResult MessageAnswer = DialogResult.OK;
         public Action<Form> OtherForm = form => form.Close();
         private readonly HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
         private readonly Form anchor = new Form();
@@ -31,7 +30,7 @@ namespace App.Tests
 
         public DialogDriver Password(string password, string confirm = null)
         {
-            Passwords.Enqueue(new[] { password, confirm ?? password });
+            passwords.Enqueue(new[] { password, confirm ?? password });
             return this;
         }
 
@@ -75,7 +74,7 @@ namespace App.Tests
                 {
                     answered.Add(form);
                     Messages.Add(Get<string>(form, "msgbox_text"));
-                    form.BeginInvoke((Action)(() => form.DialogResult = MessageAnswer));
+                    form.BeginInvoke((Action)(() => form.DialogResult = DialogResult.OK));
                     return;
                 }
             }
@@ -114,13 +113,13 @@ namespace App.Tests
 
         private void TypePassword(Form dialog)
         {
-            if (Passwords.Count == 0)
+            if (passwords.Count == 0)
             {
                 Get<Button>(dialog, "btnCancel").PerformClick();
             }
             else
             {
-                string[] next = Passwords.Dequeue();
+                string[] next = passwords.Dequeue();
                 Get<TextBox>(dialog, "txtPassword").Text = next[0];
                 Get<TextBox>(dialog, "txtPasswordConfirm").Text = next[1];
                 Get<Button>(dialog, "btnOk").PerformClick();
