@@ -171,7 +171,7 @@ namespace CryptoVault
         ///<param name="msg"></param>
         private static void ThrowCryptoError(string msg)
         {
-            uint hr = NativeMethods.GetLastError();
+            uint hr = (uint)Marshal.GetLastWin32Error();
 
             var hrmsg = new StringBuilder(500);
 
@@ -279,7 +279,7 @@ namespace CryptoVault
                 uint dwFlags
                 );
 
-            [DllImport(ADVAPI32_DLL)]
+            [DllImport(ADVAPI32_DLL, SetLastError = true)]
             public static extern bool CryptDeriveKey
                 (
                 IntPtr hProv,
@@ -289,7 +289,7 @@ namespace CryptoVault
                 ref IntPtr hKey
                 );
 
-            [DllImport(ADVAPI32_DLL)]
+            [DllImport(ADVAPI32_DLL, SetLastError = true)]
             public static extern bool CryptCreateHash
                 (
                 IntPtr hProv,
@@ -299,7 +299,7 @@ namespace CryptoVault
                 ref IntPtr phHash
                 );
 
-            [DllImport(ADVAPI32_DLL)]
+            [DllImport(ADVAPI32_DLL, SetLastError = true)]
             public static extern bool CryptHashData
                 (
                 IntPtr hHash,
@@ -308,7 +308,7 @@ namespace CryptoVault
                 uint dwFlags
                 );
 
-            [DllImport(ADVAPI32_DLL)]
+            [DllImport(ADVAPI32_DLL, SetLastError = true)]
             public static extern bool CryptEncrypt
                 (
                 IntPtr hKey,
@@ -321,7 +321,7 @@ namespace CryptoVault
                 uint dwBufLen
                 );
 
-            [DllImport(ADVAPI32_DLL)]
+            [DllImport(ADVAPI32_DLL, SetLastError = true)]
             public static extern bool CryptDecrypt
                 (
                 IntPtr hKey,

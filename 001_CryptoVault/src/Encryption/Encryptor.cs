@@ -110,11 +110,11 @@ namespace Encryption
                     fileStream.Read(bytArrFileBytes, 0, (int)fileStream.Length);
                 }
 
+                bytArrEncrypted = CryptoApiHelper.Encrypt(passphrase, bytArrFileBytes);
+
                 // Write out the encrypted file.
                 using (FileStream fileStream = File.Open(outputPath, FileMode.Create, FileAccess.Write))
                 {
-                    bytArrEncrypted = CryptoApiHelper.Encrypt(passphrase, bytArrFileBytes);
-
                     using (BinaryWriter writer = new BinaryWriter(fileStream))
                     {
                         writer.Write(bytArrEncrypted);
@@ -300,6 +300,8 @@ namespace Encryption
                             }
                         }
                     }
+                    // The finished file is no longer hidden
+                    File.SetAttributes(destFile, File.GetAttributes(destFile) & ~FileAttributes.Hidden);
                 }
                 // If we got this far w/out error and we're doing the same file, overwrite the encrypted copy.
                 if (writeToTemp) File.Replace(destFile, outputPath, null);
@@ -440,6 +442,8 @@ namespace Encryption
                             }
                         }
                     }
+                    // The finished file is no longer hidden
+                    File.SetAttributes(destFile, File.GetAttributes(destFile) & ~FileAttributes.Hidden);
                 }
                 // If we got this far w/out error and we're doing the same file, overwrite the decrypted copy.
                 if (writeToTemp) File.Replace(destFile, outputPath, null);
