@@ -1,8 +1,10 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using App.Dialogs;
+using App.Events;
 using App.Resources;
 using Encryption;
 using Xunit;
@@ -74,6 +76,39 @@ namespace App.Tests
         }
 
         [Fact]
+        public void ASecondFolderRunDoesNotDisturbTheFirst()
+        {
+            Ui.Run((form, driver) =>
+            {
+                string first = Ui.NewFolder(), second = Ui.NewFolder();
+                string[] files = { Write(first, "one.txt"), Write(first, "two.txt"), Write(second, "three.txt") };
+                int events = 0;
+                ManualResetEventSlim secondStarted = new ManualResetEventSlim();
+                FileEventHandler holdFirstRun = delegate { if (Interlocked.Increment(ref events) == 1) secondStarted.Wait(); };
+                AppServices.EncryptManager.FileProcessing += holdFirstRun;
+                try
+                {
+                    driver.Password("first").Password("second");
+                    driver.FolderToPick = first;
+                    DialogDriver.Click(form, "encryptFolderToolStripMenuItem");
+                    driver.WaitFor(() => events == 1);
+                    driver.FolderToPick = second;
+                    DialogDriver.Click(form, "encryptFolderToolStripMenuItem");
+                    secondStarted.Set();
+                    driver.WaitFor(() => driver.Messages.Count == 2);
+                    Assert.Contains("2 file(s) processed.", driver.Messages);
+                    Assert.True(Encryptor.DecryptFile(files[1], "first"));
+                    Assert.True(Encryptor.DecryptFile(files[2], "second"));
+                }
+                finally
+                {
+                    AppServices.EncryptManager.FileProcessing -= holdFirstRun;
+                    secondStarted.Set();
+                }
+            });
+        }
+
+        [Fact]
         public void DroppedFilesAndFoldersAreEncrypted()
         {
             Ui.Run((form, driver) =>
@@ -128,6 +163,15 @@ namespace App.Tests
                     DialogDriver.Click(form, "decryptFileToolStripMenuItem");
                     driver.WaitForMessage("1 file(s) processed.");
                     Assert.Equal(new[] { file }, Directory.GetFiles(folder));
+                    Assert.Equal("the words of plain.txt", File.ReadAllText(file));
+
+                    // a file sealed before the option was on keeps its name and is not deleted
+                    driver.Messages.Clear();
+                    Encryptor.EncryptFile(file, "ext");
+                    driver.FileToOpen = file;
+                    driver.Password("ext");
+                    DialogDriver.Click(form, "decryptFileToolStripMenuItem");
+                    driver.WaitForMessage("1 file(s) processed.");
                     Assert.Equal("the words of plain.txt", File.ReadAllText(file));
                 }
                 finally

@@ -16,6 +16,7 @@ namespace App.Tests
                 Assert.Equal(4, DialogDriver.Get<MenuStrip>(form, "mainMenuStrip").Items.Count);
                 Assert.Equal(5, DialogDriver.Get<ToolStrip>(form, "mainToolStrip").Items.Count);
                 DialogDriver.Click(form, "leftToolStripMenuItem");
+                DialogDriver.Click(form, "viewSeparator1");
                 DialogDriver.Click(form, "centerToolStripMenuItem");
                 bool wrap = DialogDriver.Get<TextBox>(form, "logTextBox").WordWrap;
                 DialogDriver.Click(form, "wordWrapToolStripMenuItem");

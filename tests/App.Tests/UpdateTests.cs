@@ -23,9 +23,14 @@ namespace App.Tests
                     DialogDriver.Click(form, "checkForUpdatesToolStripMenuItem");
                     driver.WaitFor(() => driver.Messages.Contains("Cannot get version information"));
 
+                    site.Files["/AutoupdateURL"] = UpdateSite.Versions(version, "9.0.0.0");
+                    DialogDriver.Click(form, "checkForUpdatesToolStripMenuItem");
+                    driver.WaitForMessage("An error was occurred while updating");
+                    Assert.DoesNotContain("Download completed.", driver.Messages);
+
+                    driver.Messages.Clear();
                     string setup = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), AppSettings.Default.SetupFileName);
                     File.Delete(setup);
-                    site.Files["/AutoupdateURL"] = UpdateSite.Versions(version, "9.0.0.0");
                     site.Files["/setup"] = "the newer setup";
                     DialogDriver.Click(form, "checkForUpdatesToolStripMenuItem");
                     driver.WaitForMessage("Found a newer version: 9.0.0.0");

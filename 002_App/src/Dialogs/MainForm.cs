@@ -791,6 +791,10 @@ namespace App.Dialogs
 			{
 				AppServices.NotifyManager.NotifyError("Save File(s) Information Error: " + ex.Message);
 			}
+			finally
+			{
+				saveFileDialog.Dispose();
+			}
 		}
 
 		private void SaveMobileSetup()
@@ -811,6 +815,10 @@ namespace App.Dialogs
 			{
 				AppServices.NotifyManager.NotifyError("Save Getting Setup Error: " + ex.Message);
 			}
+			finally
+			{
+				saveFileDialog.Dispose();
+			}
 		}
 
 		private void CheckForUpdates()
@@ -821,7 +829,7 @@ namespace App.Dialogs
 		private void leftToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			ToolStripMenuItem t = sender as ToolStripMenuItem;
-			if (t.Checked)
+			if (t == null || t.Checked)
 			{
 				return;
 			}

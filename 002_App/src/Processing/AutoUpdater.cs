@@ -85,6 +85,8 @@ namespace App.Processing
                     procInfo.UseShellExecute = true;
                     procInfo.Verb = "runas";
                     Process p = Process.Start(procInfo);
+                    if (p != null)
+                        p.Dispose();
                     success = true;
                 }
                 catch (Exception e)
@@ -124,13 +126,21 @@ namespace App.Processing
         }
         private void DownloadCompletedHandler(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                AppServices.NotifyManager.NotifyError("An error was occurred while updating: " + e.Error.Message);
+                return;
+            }
             if (AppServices.NotifyManager.NotifyComplex("Download completed."))
                 if (RunInstaller())
                     Application.Exit();
         }
         private void DownloadMobileSetupCompletedHandler(object sender, AsyncCompletedEventArgs e)
         {
-            AppServices.NotifyManager.Notify("Download completed.");
+            if (e.Error != null)
+                AppServices.NotifyManager.NotifyError("An error was occurred while updating: " + e.Error.Message);
+            else
+                AppServices.NotifyManager.Notify("Download completed.");
         }
         #endregion private methods
 

@@ -15,8 +15,8 @@ namespace App.Processing
             try
             {
                 //show about form
-                AboutBox caf = new AboutBox();
-                caf.ShowDialog();
+                using (AboutBox caf = new AboutBox())
+                    caf.ShowDialog();
                 return true;
             }
             catch (Exception ex)
@@ -30,8 +30,8 @@ namespace App.Processing
             try
             {
                 //show options form
-                OptionsForm cof = new OptionsForm();
-                cof.ShowDialog();
+                using (OptionsForm cof = new OptionsForm())
+                    cof.ShowDialog();
                 return true;
             }
             catch (Exception ex)
@@ -48,11 +48,13 @@ namespace App.Processing
             try
             {
                 //show password form
-                PasswordDialog pf = new PasswordDialog();
-                dr = pf.PromptPassword(isEncrypt);
-                    
-                password = pf.Password;
-                isEncrypt = pf.Encrypt;
+                using (PasswordDialog pf = new PasswordDialog())
+                {
+                    dr = pf.PromptPassword(isEncrypt);
+
+                    password = pf.Password;
+                    isEncrypt = pf.Encrypt;
+                }
                 return dr;
             }
             catch (Exception ex)

@@ -54,35 +54,40 @@ namespace App.Processing
             else
                 AppServices.NotifyManager.NotifyError(AppMessages.DecryptionError + message);
         }
-        private void StartProcess()
+        //runs on the worker thread with its own copy of the run's files, mode and password
+        private void StartProcess(List<string> files, bool isEncrypt, String password)
         {
             try
             {
-                OnStartProcessing(new StatusEventArgs(_isEncrypt, _files.Count));
-                foreach (String file in _files)
+                OnStartProcessing(new StatusEventArgs(isEncrypt, files.Count));
+                foreach (String file in files)
                 {
-                    OnFileProcessing(new DetailedStatusEventArgs(_isEncrypt, file));
-                    if (_isEncrypt)
+                    OnFileProcessing(new DetailedStatusEventArgs(isEncrypt, file));
+                    String target;
+                    if (isEncrypt)
                     {
 
                         //encrypt file
-                        Encryptor.EncryptFile(file, AppServices.ConfigManager.GetTargetFileName(file), _password);
+                        target = AppServices.ConfigManager.GetTargetFileName(file);
+                        Encryptor.EncryptFile(file, target, password);
                     }
                     else
                     {
                         //decrypt file
-                        Encryptor.DecryptFile(file, AppServices.ConfigManager.GetSourceFileName(file), _password);
+                        target = AppServices.ConfigManager.GetSourceFileName(file);
+                        Encryptor.DecryptFile(file, target, password);
                     }
-                    //finalize file operation
-                    AppServices.ConfigManager.FinalizeFile(file);
+                    //finalize file operation, unless the file was written in place
+                    if (target != file)
+                        AppServices.ConfigManager.FinalizeFile(file);
                 }
-                OnDoneProcessing(new NamedStatusEventArgs(_isEncrypt, String.Empty, _files.Count));
+                OnDoneProcessing(new NamedStatusEventArgs(isEncrypt, String.Empty, files.Count));
             }
             catch (Exception err)
             {
                 //an empty name tells success, so an error without a message is named by its type
                 String name = err.Message == String.Empty ? err.GetType().FullName : err.Message;
-                OnDoneProcessing(new NamedStatusEventArgs(_isEncrypt, name, _files.Count));
+                OnDoneProcessing(new NamedStatusEventArgs(isEncrypt, name, files.Count));
             }
         }
         private bool ProcessFile(String file)
@@ -101,10 +106,14 @@ namespace App.Processing
                 System.Windows.Forms.DialogResult r = AppServices.FormManager.ShowPassForm(ref _isEncrypt, out _password);
                 if (r != System.Windows.Forms.DialogResult.OK) return result;
                 //init Thread
-                ThreadStart del = new ThreadStart(StartProcess);
+                List<string> files = new List<string>(_files);
+                bool isEncrypt = _isEncrypt;
+                String password = _password;
+                ThreadStart del = delegate { StartProcess(files, isEncrypt, password); };
                 Thread operationProcess = new Thread(del);
                 //run process
                 operationProcess.Start();
+                result = true;
             }
             catch (Exception ex)
             {
@@ -134,6 +143,10 @@ namespace App.Processing
             {
                 NotifyException(ex.Message);
             }
+            finally
+            {
+                fDialog.Dispose();
+            }
             return result;
         }
         private bool ConfirmAndStart()
@@ -145,10 +158,14 @@ namespace App.Processing
                 System.Windows.Forms.DialogResult dialogResult = AppServices.FormManager.ShowPassForm(ref _isEncrypt, out _password);
                 if (dialogResult != System.Windows.Forms.DialogResult.OK) return result;
                 //init Thread
-                ThreadStart del = new ThreadStart(StartProcess);
+                List<string> files = new List<string>(_files);
+                bool isEncrypt = _isEncrypt;
+                String password = _password;
+                ThreadStart del = delegate { StartProcess(files, isEncrypt, password); };
                 Thread operationProcess = new Thread(del);
                 //run process
                 operationProcess.Start();
+                result = true;
             }
             catch (Exception ex)
             {
@@ -188,6 +205,10 @@ namespace App.Processing
             catch (Exception ex)
             {
                 NotifyException(ex.Message);
+            }
+            finally
+            {
+                fDialog.Dispose();
             }
             return result;
         }

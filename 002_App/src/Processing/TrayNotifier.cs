@@ -6,7 +6,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class TrayNotifier : UpdaterBase, INotifier
+    class TrayNotifier : UpdaterBase, INotifier, IDisposable
     {
         private System.Windows.Forms.NotifyIcon _notifyIcon;
 
@@ -45,6 +45,12 @@ namespace App.Processing
         public bool NotifyError(Exception ex)
         {
             return NotifyError(ex.Message);
+        }
+        //takes the icon out of the tray when the owner is done with it
+        public void Dispose()
+        {
+            _notifyIcon.Visible = false;
+            _notifyIcon.Dispose();
         }
     }
 }
