@@ -3,7 +3,7 @@
  * libadvapi32.so so that Mono finds it beside CryptoVault.dll. OpenSSL's libcrypto does the work:
  * SHA-512 or SHA-1 hash objects, an AES-256 key derived from a hash value, and CBC encryption with
  * a zero starting vector that pads the final block and carries the chain across non-final calls.
- * Failures return FALSE and set the code that GetLastError (the kernel32 stand-in) returns.
+ * Failures return FALSE and set the code through SetLastError (the kernel32 stand-in).
  */
 #include <openssl/evp.h>
 #include <stdint.h>

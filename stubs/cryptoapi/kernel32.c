@@ -1,24 +1,16 @@
 /*
  * Stand-in for kernel32.dll, built as libkernel32.so so that Mono finds it beside CryptoVault.dll.
- * Holds only what CryptoApiHelper declares: GetLastError, and FormatMessage for the codes that the
- * advapi32 stand-in sets (through SetLastError, which it calls here). SetLastError also leaves the
- * code in errno, where Mono keeps it for Marshal.GetLastWin32Error after a call marked SetLastError.
+ * Holds only FormatMessage, which CryptoApiHelper calls, for the codes that the advapi32 stand-in
+ * sets through SetLastError here. SetLastError leaves the code in errno, where Mono keeps it for
+ * Marshal.GetLastWin32Error after a call marked SetLastError.
  */
 #include <errno.h>
 #include <stdint.h>
 #include <stdio.h>
 
-static __thread uint32_t last_error;
-
 void SetLastError(uint32_t code)
 {
-    last_error = code;
     errno = (int)code;
-}
-
-uint32_t GetLastError(void)
-{
-    return last_error;
 }
 
 uint32_t FormatMessage(uint32_t flags, const char *source, uint32_t messageId, uint32_t languageId,

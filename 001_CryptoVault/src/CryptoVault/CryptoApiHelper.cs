@@ -262,7 +262,7 @@ namespace CryptoVault
 
             #region c dll signature
 
-            [DllImport(ADVAPI32_DLL)]
+            [DllImport(ADVAPI32_DLL, SetLastError = true)]
             public static extern bool CryptAcquireContext
                 (
                 ref IntPtr phProv,
@@ -344,9 +344,6 @@ namespace CryptoVault
                 (
                 IntPtr hKey
                 );
-
-            [DllImport(KERNEL32_DLL)]
-            public static extern uint GetLastError();
 
             public const uint FORMAT_MESSAGE_FROM_SYSTEM = 0x1000;
 
