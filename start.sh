@@ -3,7 +3,7 @@
 # the stand-in update site (stubs/update-site on 127.0.0.1:8123) unless it is already running.
 set -e
 cd "$(dirname "$0")"
-out=002_App/bin/Debug/net48
+out=App/bin/Debug/net48
 [ -f "$out/App.exe" ] || dotnet build App.sln
 cp stubs/App.exe.config "$out/App.exe.config"
 if ! python3 -c 'import socket; socket.create_connection(("127.0.0.1", 8123), 1)' 2>/dev/null; then
