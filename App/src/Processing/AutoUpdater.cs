@@ -12,7 +12,7 @@ using App.Resources;
 
 namespace App.Processing
 {
-    class AutoUpdater : UpdaterBase, IUpdater, IUpdateStatus
+    class AutoUpdater : ManagerBase, IUpdater, IUpdateStatus
     {
         private bool m_performed = false;
 

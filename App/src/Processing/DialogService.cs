@@ -7,7 +7,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class DialogService : UpdaterBase, IDialogService
+    class DialogService : ManagerBase, IDialogService
     {
         #region public
         public bool ShowAboutForm()

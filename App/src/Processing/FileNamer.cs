@@ -6,7 +6,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class FileNamer : UpdaterBase, IConfigStore, IFileNameResolver
+    class FileNamer : ManagerBase, IConfigStore, IFileNameResolver
     {
         private const String ExtName = "_enc";
         private const String Separator = ".";

@@ -10,7 +10,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class FileProcessor : UpdaterBase
+    class FileProcessor : ManagerBase
     {
         private static List<string> _files = new List<string>();
         private static bool _isEncrypt = false;

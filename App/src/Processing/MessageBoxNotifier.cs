@@ -6,7 +6,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class MessageBoxNotifier : UpdaterBase, INotifier
+    class MessageBoxNotifier : ManagerBase, INotifier
     {
         //message dialog
         public bool Notify(String message)

@@ -6,7 +6,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class TrayNotifier : UpdaterBase, INotifier, IDisposable
+    class TrayNotifier : ManagerBase, INotifier, IDisposable
     {
         private System.Windows.Forms.NotifyIcon _notifyIcon;
 

@@ -1,0 +1,7 @@
+namespace App.Processing
+{
+    abstract class ManagerBase
+    {
+        protected ManagerBase() { }
+    }
+}

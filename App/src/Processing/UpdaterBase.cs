@@ -1,7 +1,0 @@
-namespace App.Processing
-{
-    abstract class UpdaterBase
-    {
-        protected UpdaterBase() { }
-    }
-}
