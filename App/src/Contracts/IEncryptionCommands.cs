@@ -4,7 +4,7 @@ namespace App.Contracts
 {
     interface IEncryptionCommands
     {
-        Boolean EncrypFile();
+        Boolean EncryptFile();
         Boolean DecryptFile();
         Boolean EncryptFolder();
         Boolean DecryptFolder();

@@ -556,13 +556,13 @@ namespace App.Dialogs
 				});
 				return;
 			}
-			if (e.IsEnabled)
+			if (e.IsEncrypt)
 			{
-				this.WriteStartEnabled(e.Code);
+				this.WriteEncryptStart(e.Count);
 			}
 			else
 			{
-				this.WriteStart(e.Code);
+				this.WriteDecryptStart(e.Count);
 			}
 		}
 
@@ -578,13 +578,13 @@ namespace App.Dialogs
 				});
 				return;
 			}
-			if (e.IsEnabled)
+			if (e.IsEncrypt)
 			{
-				this.WriteFileEnabled(e.Detail);
+				this.WriteEncryptFile(e.Detail);
 			}
 			else
 			{
-				this.WriteFile(e.Detail);
+				this.WriteDecryptFile(e.Detail);
 			}
 		}
 
@@ -602,37 +602,37 @@ namespace App.Dialogs
 			}
 			if (e.Name == string.Empty)
 			{
-				if (e.IsEnabled)
+				if (e.IsEncrypt)
 				{
-					this.WriteDoneEnabled(e.Code);
-					AppServices.NotifyManager.Notify(e.Code.ToString() + " file(s) processed.");
+					this.WriteEncryptDone(e.Count);
+					AppServices.NotifyManager.Notify(e.Count.ToString() + " file(s) processed.");
 				}
 				else
 				{
-					this.WriteDone(e.Code);
-					AppServices.NotifyManager.Notify(e.Code.ToString() + " file(s) processed.");
+					this.WriteDecryptDone(e.Count);
+					AppServices.NotifyManager.Notify(e.Count.ToString() + " file(s) processed.");
 				}
 			}
-			else if (e.IsEnabled)
+			else if (e.IsEncrypt)
 			{
-				this.WriteErrorEnabled();
+				this.WriteEncryptError();
 				AppServices.NotifyManager.NotifyError("File(s) processing error: " + e.Name);
 			}
 			else
 			{
-				this.WriteError();
+				this.WriteDecryptError();
 				AppServices.NotifyManager.NotifyError("File(s) processing error: " + e.Name);
 			}
 		}
 
-		private void WriteStartEnabled(int size)
+		private void WriteEncryptStart(int size)
 		{
 			this.logTextBox.Clear();
 			this.SetProgressMaximum(size);
 			this.logTextBox.Text += Environment.NewLine + DateTime.Now.ToString() + "..." + Environment.NewLine;
 		}
 
-		private void WriteFileEnabled(string file)
+		private void WriteEncryptFile(string file)
 		{
 			this.logTextBox.Text = string.Concat(new string[]
 			{
@@ -647,7 +647,7 @@ namespace App.Dialogs
 			this.ScrollToLastLine();
 		}
 
-		private void WriteDoneEnabled(int size)
+		private void WriteEncryptDone(int size)
 		{
 			this.logTextBox.Text = string.Concat(new string[]
 			{
@@ -661,21 +661,21 @@ namespace App.Dialogs
 			this.ScrollToLastLine();
 		}
 
-		private void WriteErrorEnabled()
+		private void WriteEncryptError()
 		{
 			this.ResetProgress();
 			this.logTextBox.Text += DateTime.Now.ToString() + "." + Environment.NewLine;
 			this.ScrollToLastLine();
 		}
 
-		private void WriteStart(int size)
+		private void WriteDecryptStart(int size)
 		{
 			this.logTextBox.Clear();
 			this.SetProgressMaximum(size);
 			this.logTextBox.Text += Environment.NewLine + DateTime.Now.ToString() + "..." + Environment.NewLine;
 		}
 
-		private void WriteFile(string file)
+		private void WriteDecryptFile(string file)
 		{
 			this.logTextBox.Text = string.Concat(new string[]
 			{
@@ -690,7 +690,7 @@ namespace App.Dialogs
 			this.ScrollToLastLine();
 		}
 
-		private void WriteDone(int size)
+		private void WriteDecryptDone(int size)
 		{
 			this.logTextBox.Text = string.Concat(new string[]
 			{
@@ -704,7 +704,7 @@ namespace App.Dialogs
 			this.ScrollToLastLine();
 		}
 
-		private void WriteError()
+		private void WriteDecryptError()
 		{
 			this.ResetProgress();
 			this.logTextBox.Text += DateTime.Now.ToString() + "." + Environment.NewLine;

@@ -4,12 +4,12 @@ namespace App.Events
 {
     public class DetailedStatusEventArgs : EventArgs
     {
-        public DetailedStatusEventArgs(Boolean isEnabled, String detail)
+        public DetailedStatusEventArgs(Boolean isEncrypt, String detail)
         {
-            IsEnabled = isEnabled;
+            IsEncrypt = isEncrypt;
             Detail = detail;
         }
-        public Boolean IsEnabled { get; private set; }
+        public Boolean IsEncrypt { get; private set; }
         public String Detail { get; private set; }
     }
 }

@@ -4,8 +4,8 @@ namespace App.Events
 {
     public class NamedStatusEventArgs : StatusEventArgs
     {
-        public NamedStatusEventArgs(Boolean isEnabled, String name, Int32 code)
-            : base(isEnabled, code)
+        public NamedStatusEventArgs(Boolean isEncrypt, String name, Int32 count)
+            : base(isEncrypt, count)
         {
             Name = name;
         }

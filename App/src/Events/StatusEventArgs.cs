@@ -4,12 +4,12 @@ namespace App.Events
 {
     public class StatusEventArgs : EventArgs
     {
-        public StatusEventArgs(Boolean isEnabled, Int32 code)
+        public StatusEventArgs(Boolean isEncrypt, Int32 count)
         {
-            IsEnabled = isEnabled;
-            Code = code;
+            IsEncrypt = isEncrypt;
+            Count = count;
         }
-        public Boolean IsEnabled { get; private set; }
-        public Int32 Code { get; private set; }
+        public Boolean IsEncrypt { get; private set; }
+        public Int32 Count { get; private set; }
     }
 }

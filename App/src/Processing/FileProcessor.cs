@@ -10,7 +10,7 @@ using App.Contracts;
 
 namespace App.Processing
 {
-    class FileProcessor : ManagerBase
+    class FileProcessor : ManagerBase, IEncryptionCommands
     {
         private static List<string> _files = new List<string>();
         private static bool _isEncrypt = false;
@@ -38,11 +38,11 @@ namespace App.Processing
                 FileProcessing(this, e);
         }
         //private
-        private static void GetAllFolders(string path) 
+        private static void AddAllFiles(string path) 
         {
             foreach (string folder in Directory.GetDirectories(path))
             {
-                GetAllFolders(folder);
+                AddAllFiles(folder);
             }
             _files.AddRange(Directory.GetFiles(path, StringDecoder.Decode(")Ĭȫ")));
         }
@@ -194,7 +194,7 @@ namespace App.Processing
                 AppSettings.Default.EncryptRootFolder = newPath;
                 //build list with files
                 _files.Clear();
-                GetAllFolders(newPath);
+                AddAllFiles(newPath);
                 if (_files.Count == 0)
                 {
                     AppServices.NotifyManager.Notify(AppMessages.ThereIsNoDataForProcessing);
@@ -238,7 +238,7 @@ namespace App.Processing
                 foreach (string path in paths)
                 {
                     if (Directory.Exists(path))
-                        GetAllFolders(path);
+                        AddAllFiles(path);
                     else
                         _files.Add(path);
                 }
