@@ -21,7 +21,7 @@ namespace App.Tests
                 bool wrap = DialogDriver.Get<TextBox>(form, "logTextBox").WordWrap;
                 DialogDriver.Click(form, "wordWrapToolStripMenuItem");
                 bool progress = DialogDriver.Get<ProgressBar>(form, "progressBar").Visible;
-                DialogDriver.Click(form, "showBottomProgressToolStripMenuItem");
+                DialogDriver.Click(form, "showBottomProgressContextToolStripMenuItem");
                 DialogDriver.Click(form, "exitToolStripMenuItem");
                 Assert.True(form.IsDisposed);
 
@@ -33,7 +33,7 @@ namespace App.Tests
                 Assert.False(DialogDriver.Get<ToolStripMenuItem>(next, "leftToolStripMenuItem").Checked);
                 Assert.Equal(!wrap, log.WordWrap);
                 Assert.Equal(!progress, DialogDriver.Get<ProgressBar>(next, "progressBar").Visible);
-                Assert.Equal(!progress, DialogDriver.Get<ToolStripMenuItem>(next, "showBottomProgressToolStripMenuItem1").Checked);
+                Assert.Equal(!progress, DialogDriver.Get<ToolStripMenuItem>(next, "showBottomProgressToolStripMenuItem").Checked);
             });
         }
 

@@ -52,9 +52,9 @@ namespace App.Dialogs
 		private ToolStripMenuItem saveInformationContextToolStripMenuItem;
 		private ToolStripSeparator logContextSeparator;
 		private ToolStripMenuItem clearLogContextToolStripMenuItem;
-		private ToolStripMenuItem showBottomProgressToolStripMenuItem1;
-		private ContextMenuStrip progressContextMenuStrip;
 		private ToolStripMenuItem showBottomProgressToolStripMenuItem;
+		private ContextMenuStrip progressContextMenuStrip;
+		private ToolStripMenuItem showBottomProgressContextToolStripMenuItem;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -71,7 +71,7 @@ namespace App.Dialogs
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
 			this.progressBar = new System.Windows.Forms.ProgressBar();
 			this.progressContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.showBottomProgressToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.showBottomProgressContextToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.mainMenuStrip = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.encryptFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -88,7 +88,7 @@ namespace App.Dialogs
 			this.centerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.viewSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.wordWrapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.showBottomProgressToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.showBottomProgressToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.viewSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 			this.clearLogToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -134,19 +134,19 @@ namespace App.Dialogs
 			// progressContextMenuStrip
 			// 
 			this.progressContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.showBottomProgressToolStripMenuItem});
+			this.showBottomProgressContextToolStripMenuItem});
 			this.progressContextMenuStrip.Name = StringDecoder.Decode("");
 			this.progressContextMenuStrip.Size = new System.Drawing.Size(172, 26);
 			// 
-			// showBottomProgressToolStripMenuItem
+			// showBottomProgressContextToolStripMenuItem
 			// 
-			this.showBottomProgressToolStripMenuItem.Checked = true;
-			this.showBottomProgressToolStripMenuItem.CheckOnClick = true;
-			this.showBottomProgressToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.showBottomProgressToolStripMenuItem.Name = StringDecoder.Decode("");
-			this.showBottomProgressToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
-			this.showBottomProgressToolStripMenuItem.Text = StringDecoder.Decode("");
-			this.showBottomProgressToolStripMenuItem.Click += new System.EventHandler(this.showBottomProgressToolStripMenuItem_Click);
+			this.showBottomProgressContextToolStripMenuItem.Checked = true;
+			this.showBottomProgressContextToolStripMenuItem.CheckOnClick = true;
+			this.showBottomProgressContextToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.showBottomProgressContextToolStripMenuItem.Name = StringDecoder.Decode("");
+			this.showBottomProgressContextToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
+			this.showBottomProgressContextToolStripMenuItem.Text = StringDecoder.Decode("");
+			this.showBottomProgressContextToolStripMenuItem.Click += new System.EventHandler(this.showBottomProgressToolStripMenuItem_Click);
 			// 
 			// mainMenuStrip
 			// 
@@ -181,7 +181,7 @@ namespace App.Dialogs
 			this.encryptFolderToolStripMenuItem.Name = StringDecoder.Decode("");
 			this.encryptFolderToolStripMenuItem.Size = new System.Drawing.Size(144, 22);
 			this.encryptFolderToolStripMenuItem.Text = StringDecoder.Decode("");
-			this.encryptFolderToolStripMenuItem.Click += new System.EventHandler(this.toolStripButton1_Click);
+			this.encryptFolderToolStripMenuItem.Click += new System.EventHandler(this.encryptFolderToolStripMenuItem_Click);
 			// 
 			// encryptFileToolStripMenuItem
 			// 
@@ -236,7 +236,7 @@ namespace App.Dialogs
 			this.centerToolStripMenuItem,
 			this.viewSeparator1,
 			this.wordWrapToolStripMenuItem,
-			this.showBottomProgressToolStripMenuItem1,
+			this.showBottomProgressToolStripMenuItem,
 			this.viewSeparator2,
 			this.clearLogToolStripMenuItem});
 			this.viewToolStripMenuItem.Name = StringDecoder.Decode("");
@@ -250,27 +250,27 @@ namespace App.Dialogs
 			this.leftToolStripMenuItem.Name = StringDecoder.Decode("");
 			this.leftToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
 			this.leftToolStripMenuItem.Text = StringDecoder.Decode("");
-			this.leftToolStripMenuItem.Click += new System.EventHandler(this.leftToolStripMenuItem_Click);
+			this.leftToolStripMenuItem.Click += new System.EventHandler(this.alignmentToolStripMenuItem_Click);
 			// 
 			// rightToolStripMenuItem
 			// 
 			this.rightToolStripMenuItem.Name = StringDecoder.Decode("");
 			this.rightToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
 			this.rightToolStripMenuItem.Text = StringDecoder.Decode("");
-			this.rightToolStripMenuItem.Click += new System.EventHandler(this.leftToolStripMenuItem_Click);
+			this.rightToolStripMenuItem.Click += new System.EventHandler(this.alignmentToolStripMenuItem_Click);
 			// 
 			// centerToolStripMenuItem
 			// 
 			this.centerToolStripMenuItem.Name = StringDecoder.Decode("");
 			this.centerToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
 			this.centerToolStripMenuItem.Text = StringDecoder.Decode("");
-			this.centerToolStripMenuItem.Click += new System.EventHandler(this.leftToolStripMenuItem_Click);
+			this.centerToolStripMenuItem.Click += new System.EventHandler(this.alignmentToolStripMenuItem_Click);
 			// 
 			// viewSeparator1
 			// 
 			this.viewSeparator1.Name = StringDecoder.Decode("");
 			this.viewSeparator1.Size = new System.Drawing.Size(137, 6);
-			this.viewSeparator1.Click += new System.EventHandler(this.leftToolStripMenuItem_Click);
+			this.viewSeparator1.Click += new System.EventHandler(this.alignmentToolStripMenuItem_Click);
 			// 
 			// wordWrapToolStripMenuItem
 			// 
@@ -280,17 +280,17 @@ namespace App.Dialogs
 			this.wordWrapToolStripMenuItem.Name = StringDecoder.Decode("");
 			this.wordWrapToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
 			this.wordWrapToolStripMenuItem.Text = StringDecoder.Decode("");
-			this.wordWrapToolStripMenuItem.Click += new System.EventHandler(this.wordWrapToolStripMenuItem1_Click);
+			this.wordWrapToolStripMenuItem.Click += new System.EventHandler(this.wordWrapToolStripMenuItem_Click);
 			// 
-			// showBottomProgressToolStripMenuItem1
+			// showBottomProgressToolStripMenuItem
 			// 
-			this.showBottomProgressToolStripMenuItem1.Checked = true;
-			this.showBottomProgressToolStripMenuItem1.CheckOnClick = true;
-			this.showBottomProgressToolStripMenuItem1.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.showBottomProgressToolStripMenuItem1.Name = StringDecoder.Decode("");
-			this.showBottomProgressToolStripMenuItem1.Size = new System.Drawing.Size(140, 22);
-			this.showBottomProgressToolStripMenuItem1.Text = StringDecoder.Decode("");
-			this.showBottomProgressToolStripMenuItem1.Click += new System.EventHandler(this.showBottomProgressToolStripMenuItem_Click);
+			this.showBottomProgressToolStripMenuItem.Checked = true;
+			this.showBottomProgressToolStripMenuItem.CheckOnClick = true;
+			this.showBottomProgressToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.showBottomProgressToolStripMenuItem.Name = StringDecoder.Decode("");
+			this.showBottomProgressToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
+			this.showBottomProgressToolStripMenuItem.Text = StringDecoder.Decode("");
+			this.showBottomProgressToolStripMenuItem.Click += new System.EventHandler(this.showBottomProgressToolStripMenuItem_Click);
 			// 
 			// viewSeparator2
 			// 
@@ -406,7 +406,7 @@ namespace App.Dialogs
 			this.encryptFolderToolStripButton.Name = StringDecoder.Decode("");
 			this.encryptFolderToolStripButton.Size = new System.Drawing.Size(36, 41);
 			this.encryptFolderToolStripButton.Text = StringDecoder.Decode("");
-			this.encryptFolderToolStripButton.Click += new System.EventHandler(this.toolStripButton1_Click);
+			this.encryptFolderToolStripButton.Click += new System.EventHandler(this.encryptFolderToolStripMenuItem_Click);
 			// 
 			// decryptFolderToolStripButton
 			// 
@@ -520,8 +520,8 @@ namespace App.Dialogs
 			this.MainMenuStrip = this.mainMenuStrip;
 			this.Name = StringDecoder.Decode("");
 			this.Text = StringDecoder.Decode("");
-			this.Shown += new System.EventHandler(this.Form1_Shown);
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
+			this.Shown += new System.EventHandler(this.MainForm_Shown);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
 			this.progressContextMenuStrip.ResumeLayout(false);
 			this.mainMenuStrip.ResumeLayout(false);
 			this.mainMenuStrip.PerformLayout();
@@ -548,12 +548,7 @@ namespace App.Dialogs
 		{
 			if (this.logTextBox.InvokeRequired)
 			{
-				StartEventHandler method = new StartEventHandler(this.OnStartProcessing);
-				base.Invoke(method, new object[]
-				{
-					this,
-					e
-				});
+				base.Invoke(new StartEventHandler(this.OnStartProcessing), this, e);
 				return;
 			}
 			if (e.IsEncrypt)
@@ -570,12 +565,7 @@ namespace App.Dialogs
 		{
 			if (this.logTextBox.InvokeRequired)
 			{
-				FileEventHandler method = new FileEventHandler(this.OnFileProcessing);
-				base.Invoke(method, new object[]
-				{
-					this,
-					e
-				});
+				base.Invoke(new FileEventHandler(this.OnFileProcessing), this, e);
 				return;
 			}
 			if (e.IsEncrypt)
@@ -592,12 +582,7 @@ namespace App.Dialogs
 		{
 			if (this.logTextBox.InvokeRequired)
 			{
-				DoneEventHandler method = new DoneEventHandler(this.OnDoneProcessing);
-				base.Invoke(method, new object[]
-				{
-					this,
-					e
-				});
+				base.Invoke(new DoneEventHandler(this.OnDoneProcessing), this, e);
 				return;
 			}
 			if (e.Name == string.Empty)
@@ -634,30 +619,14 @@ namespace App.Dialogs
 
 		private void WriteEncryptFile(string file)
 		{
-			this.logTextBox.Text = string.Concat(new string[]
-			{
-				this.logTextBox.Text,
-				DateTime.Now.ToString(),
-				"...",
-				file,
-				"...",
-				Environment.NewLine
-			});
+			this.logTextBox.Text += DateTime.Now.ToString() + "..." + file + "..." + Environment.NewLine;
 			this.progressBar.PerformStep();
 			this.ScrollToLastLine();
 		}
 
 		private void WriteEncryptDone(int size)
 		{
-			this.logTextBox.Text = string.Concat(new string[]
-			{
-				this.logTextBox.Text,
-				DateTime.Now.ToString(),
-				"...",
-				size.ToString(),
-				"...",
-				Environment.NewLine
-			});
+			this.logTextBox.Text += DateTime.Now.ToString() + "..." + size.ToString() + "..." + Environment.NewLine;
 			this.ScrollToLastLine();
 		}
 
@@ -677,30 +646,14 @@ namespace App.Dialogs
 
 		private void WriteDecryptFile(string file)
 		{
-			this.logTextBox.Text = string.Concat(new string[]
-			{
-				this.logTextBox.Text,
-				DateTime.Now.ToString(),
-				"...",
-				file,
-				"...",
-				Environment.NewLine
-			});
+			this.logTextBox.Text += DateTime.Now.ToString() + "..." + file + "..." + Environment.NewLine;
 			this.progressBar.PerformStep();
 			this.ScrollToLastLine();
 		}
 
 		private void WriteDecryptDone(int size)
 		{
-			this.logTextBox.Text = string.Concat(new string[]
-			{
-				this.logTextBox.Text,
-				DateTime.Now.ToString(),
-				"...",
-				size.ToString(),
-				"...",
-				Environment.NewLine
-			});
+			this.logTextBox.Text += DateTime.Now.ToString() + "..." + size.ToString() + "..." + Environment.NewLine;
 			this.ScrollToLastLine();
 		}
 
@@ -717,18 +670,18 @@ namespace App.Dialogs
 			this.logTextBox.WordWrap = AppSettings.Default.IsWordWrap;
 			this.progressBar.Visible = AppSettings.Default.ShowProgressBar;
 			this.wordWrapToolStripMenuItem.Checked = this.logTextBox.WordWrap;
-			this.showBottomProgressToolStripMenuItem1.Checked = this.progressBar.Visible;
 			this.showBottomProgressToolStripMenuItem.Checked = this.progressBar.Visible;
+			this.showBottomProgressContextToolStripMenuItem.Checked = this.progressBar.Visible;
 			switch (AppSettings.Default.TextAlignment)
 			{
 				case HorizontalAlignment.Left:
-					this.leftToolStripMenuItem_Click(this.leftToolStripMenuItem, null);
+					this.alignmentToolStripMenuItem_Click(this.leftToolStripMenuItem, null);
 					return;
 				case HorizontalAlignment.Right:
-					this.leftToolStripMenuItem_Click(this.rightToolStripMenuItem, null);
+					this.alignmentToolStripMenuItem_Click(this.rightToolStripMenuItem, null);
 					return;
 				case HorizontalAlignment.Center:
-					this.leftToolStripMenuItem_Click(this.centerToolStripMenuItem, null);
+					this.alignmentToolStripMenuItem_Click(this.centerToolStripMenuItem, null);
 					return;
 				default:
 					return;
@@ -756,13 +709,13 @@ namespace App.Dialogs
 			this.progressBar.Value = 0;
 		}
 
-		private void SetProgressMaximum(int _size)
+		private void SetProgressMaximum(int size)
 		{
 			this.ResetProgress();
-			this.progressBar.Maximum = _size;
+			this.progressBar.Maximum = size;
 		}
 
-		private void saveFileDialog1()
+		private void SaveInformation()
 		{
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			try
@@ -773,17 +726,9 @@ namespace App.Dialogs
 				saveFileDialog.Filter = "Text Documents (.txt)|*.txt|All Files (*.*)|*.*";
 				if (saveFileDialog.ShowDialog() == DialogResult.OK)
 				{
-					StreamWriter streamWriter = new StreamWriter(saveFileDialog.OpenFile());
-					try
+					using (StreamWriter streamWriter = new StreamWriter(saveFileDialog.OpenFile()))
 					{
 						streamWriter.Write(this.logTextBox.Text);
-					}
-					finally
-					{
-						if (streamWriter != null)
-						{
-							((IDisposable)streamWriter).Dispose();
-						}
 					}
 				}
 			}
@@ -823,18 +768,18 @@ namespace App.Dialogs
 
 		private void CheckForUpdates()
 		{
-			bool flag = AppServices.UpdateManager.CheckForUpdates();
+			AppServices.UpdateManager.CheckForUpdates();
 		}
 
-		private void leftToolStripMenuItem_Click(object sender, EventArgs e)
+		private void alignmentToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			ToolStripMenuItem t = sender as ToolStripMenuItem;
-			if (t == null || t.Checked)
+			ToolStripMenuItem item = sender as ToolStripMenuItem;
+			if (item == null || item.Checked)
 			{
 				return;
 			}
-			t.Checked = true;
-			if (t == this.leftToolStripMenuItem)
+			item.Checked = true;
+			if (item == this.leftToolStripMenuItem)
 			{
 				this.logTextBox.TextAlign = HorizontalAlignment.Left;
 				if (this.rightToolStripMenuItem.Checked)
@@ -846,7 +791,7 @@ namespace App.Dialogs
 					this.centerToolStripMenuItem.Checked = false;
 				}
 			}
-			else if (t == this.rightToolStripMenuItem)
+			else if (item == this.rightToolStripMenuItem)
 			{
 				this.logTextBox.TextAlign = HorizontalAlignment.Right;
 				if (this.leftToolStripMenuItem.Checked)
@@ -858,7 +803,7 @@ namespace App.Dialogs
 					this.centerToolStripMenuItem.Checked = false;
 				}
 			}
-			else if (t == this.centerToolStripMenuItem)
+			else if (item == this.centerToolStripMenuItem)
 			{
 				this.logTextBox.TextAlign = HorizontalAlignment.Center;
 				if (this.rightToolStripMenuItem.Checked)
@@ -874,7 +819,7 @@ namespace App.Dialogs
 
 		private void aboutToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.FormManager.ShowAboutForm();
+			AppServices.FormManager.ShowAboutForm();
 		}
 
 		private void exitToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -884,30 +829,30 @@ namespace App.Dialogs
 
 		private void encryptToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.EncryptManager.EncryptFile();
+			AppServices.EncryptManager.EncryptFile();
 		}
 
 		private void decryptToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.EncryptManager.DecryptFile();
+			AppServices.EncryptManager.DecryptFile();
 		}
 
-		private void toolStripButton1_Click(object sender, System.EventArgs e)
+		private void encryptFolderToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.EncryptManager.EncryptFolder();
+			AppServices.EncryptManager.EncryptFolder();
 		}
 
 		private void decryptFolderToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			bool flag = AppServices.EncryptManager.DecryptFolder();
+			AppServices.EncryptManager.DecryptFolder();
 		}
 
 		private void saveInformationToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			saveFileDialog1();
+			SaveInformation();
 		}
 
-		private void wordWrapToolStripMenuItem1_Click(object sender, System.EventArgs e)
+		private void wordWrapToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.logTextBox.WordWrap = this.wordWrapToolStripMenuItem.Checked;
 		}
@@ -920,7 +865,7 @@ namespace App.Dialogs
 
 		private void helpToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.FormManager.ShowHelpForm();
+			AppServices.FormManager.ShowHelpForm();
 		}
 
 		private void getSetupForMobileToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -929,26 +874,26 @@ namespace App.Dialogs
 					this.SaveMobileSetup();
 		}
 
-		private void Form1_Shown(object sender, System.EventArgs e)
+		private void MainForm_Shown(object sender, System.EventArgs e)
 		{
 			this.LoadSettings();
 		}
 
-		private void Form1_FormClosed(object sender, FormClosedEventArgs e)
+		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			this.SaveSettings();
 		}
 
 		private void settingsToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool flag = AppServices.FormManager.ShowOptionsForm();
+			AppServices.FormManager.ShowOptionsForm();
 		}
 
 		private void showBottomProgressToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.progressBar.Visible = (sender as ToolStripMenuItem).Checked;
-			this.showBottomProgressToolStripMenuItem1.Checked = this.progressBar.Visible;
 			this.showBottomProgressToolStripMenuItem.Checked = this.progressBar.Visible;
+			this.showBottomProgressContextToolStripMenuItem.Checked = this.progressBar.Visible;
 		}
 
 		private void checkForUpdatesToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -958,8 +903,7 @@ namespace App.Dialogs
 
 		private void logTextBox_DragEnter(object sender, DragEventArgs e)
 		{
-			bool flag = e.Data.GetDataPresent(DataFormats.FileDrop, false);
-			if (flag)
+			if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
 			{
 				e.Effect = DragDropEffects.All;
 			}
