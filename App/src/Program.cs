@@ -12,7 +12,7 @@ namespace App
         static void Main()
         {
             Boolean createdNew;
-            System.Threading.Mutex m = new System.Threading.Mutex(false, AppConstants.SOFTWARE_GUID, out createdNew);
+            System.Threading.Mutex mutex = new System.Threading.Mutex(false, AppConstants.SOFTWARE_GUID, out createdNew);
             if (!createdNew)
             {
                 // check for running app
@@ -22,7 +22,7 @@ namespace App
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());
-            GC.KeepAlive(m);
+            GC.KeepAlive(mutex);
         }
     }
 }

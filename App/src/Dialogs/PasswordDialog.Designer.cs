@@ -200,7 +200,7 @@ namespace App.Dialogs {
             this.ShowInTaskbar = false;
             this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "";
-            this.Activated += new global::System.EventHandler(this.PasswordForm_Activated);
+            this.Activated += new global::System.EventHandler(this.PasswordDialog_Activated);
             this.grpPassword.ResumeLayout(false);
             this.grpPassword.PerformLayout();
             this.pnlPasswordConfirm.ResumeLayout(false);

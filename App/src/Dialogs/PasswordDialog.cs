@@ -48,8 +48,8 @@ namespace App.Dialogs
             }
             if (pnlPasswordConfirm.Visible && Password != txtPasswordConfirm.Text)
             {
-                DialogResult result = MessageBox.Show("The password doesn't match with the confirm text",
-                                                      global::App.Resources.AppSettings.Default.AppTitle);
+                MessageBox.Show("The password doesn't match with the confirm text",
+                                global::App.Resources.AppSettings.Default.AppTitle);
                 return;
             }
             DialogResult = DialogResult.OK;
@@ -60,15 +60,14 @@ namespace App.Dialogs
             DialogResult = DialogResult.Cancel;
         }
 
-        private void PasswordForm_Activated(object sender, EventArgs e)
+        private void PasswordDialog_Activated(object sender, EventArgs e)
         {
             FocusPasswordBox();
         }
 
         private void txtPassword_TextChanged(object sender, EventArgs e)
         {
-            int textLenght = txtPassword.Text.Length;
-            if (textLenght == 0)
+            if (txtPassword.Text.Length == 0)
             {
                 pbPasswordStrenght.Value = 0;
                 lblStrenghtDescr.Visible = false;

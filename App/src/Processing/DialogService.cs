@@ -15,8 +15,8 @@ namespace App.Processing
             try
             {
                 //show about form
-                using (AboutBox caf = new AboutBox())
-                    caf.ShowDialog();
+                using (AboutBox aboutBox = new AboutBox())
+                    aboutBox.ShowDialog();
                 return true;
             }
             catch (Exception ex)
@@ -30,8 +30,8 @@ namespace App.Processing
             try
             {
                 //show options form
-                using (OptionsForm cof = new OptionsForm())
-                    cof.ShowDialog();
+                using (OptionsForm optionsForm = new OptionsForm())
+                    optionsForm.ShowDialog();
                 return true;
             }
             catch (Exception ex)
@@ -48,12 +48,12 @@ namespace App.Processing
             try
             {
                 //show password form
-                using (PasswordDialog pf = new PasswordDialog())
+                using (PasswordDialog passwordDialog = new PasswordDialog())
                 {
-                    dr = pf.PromptPassword(isEncrypt);
+                    dr = passwordDialog.PromptPassword(isEncrypt);
 
-                    password = pf.Password;
-                    isEncrypt = pf.Encrypt;
+                    password = passwordDialog.Password;
+                    isEncrypt = passwordDialog.Encrypt;
                 }
                 return dr;
             }
