@@ -35,9 +35,7 @@ namespace CryptoVault
             try
             {
                 // Get a handle to a cryptographic service provider.
-                bool acquired = NativeMethods.CryptAcquireContext(ref hProv, null, StringDecoder.Decode(""), NativeMethods.PROV_RSA_AES, NativeMethods.CRYPT_VERIFYCONTEXT);
-
-                if (!acquired)
+                if (!NativeMethods.CryptAcquireContext(ref hProv, null, StringDecoder.Decode(""), NativeMethods.PROV_RSA_AES, NativeMethods.CRYPT_VERIFYCONTEXT))
                     ThrowCryptoError(StringDecoder.Decode(""));
 
                 hKey = DeriveKey(hProv, passPhrase);
@@ -47,9 +45,7 @@ namespace CryptoVault
                 uint bufLen = (uint)(dataToEncrypt.Length);
 
                 // Get the size of the buffer necessary to hold the encrypted data.
-                bool sized = NativeMethods.CryptEncrypt(hKey, IntPtr.Zero, finalBlock, 0, null, ref dataLen, bufLen);
-
-                if (!sized)
+                if (!NativeMethods.CryptEncrypt(hKey, IntPtr.Zero, finalBlock, 0, null, ref dataLen, bufLen))
                     ThrowCryptoError(StringDecoder.Decode(""));
 
                 encryptedData = new Byte[dataLen];
@@ -62,9 +58,7 @@ namespace CryptoVault
                 bufLen = (uint)(encryptedData.Length);
 
                 // The data encrypted by this function will be written to the original buffer used to store the plain text data
-                bool encrypted = NativeMethods.CryptEncrypt(hKey, IntPtr.Zero, finalBlock, 0, encryptedData, ref dataLen, bufLen);
-
-                if (!encrypted)
+                if (!NativeMethods.CryptEncrypt(hKey, IntPtr.Zero, finalBlock, 0, encryptedData, ref dataLen, bufLen))
                     ThrowCryptoError(StringDecoder.Decode(""));
             }
             finally
@@ -103,18 +97,14 @@ namespace CryptoVault
             try
             {
                 // Get a handle to a cryptographic service provider.
-                bool acquired = NativeMethods.CryptAcquireContext(ref hProv, null, StringDecoder.Decode(""), NativeMethods.PROV_RSA_AES, NativeMethods.CRYPT_VERIFYCONTEXT);
-
-                if (!acquired)
+                if (!NativeMethods.CryptAcquireContext(ref hProv, null, StringDecoder.Decode(""), NativeMethods.PROV_RSA_AES, NativeMethods.CRYPT_VERIFYCONTEXT))
                     ThrowCryptoError(StringDecoder.Decode(""));
 
                 hKey = DeriveKey(hProv, passPhrase);
 
                 uint bufLen = (uint)(decryptedData.Length);
 
-                bool decrypted = NativeMethods.CryptDecrypt(hKey, IntPtr.Zero, finalBlock, 0, decryptedData, ref bufLen);
-
-                if (!decrypted)
+                if (!NativeMethods.CryptDecrypt(hKey, IntPtr.Zero, finalBlock, 0, decryptedData, ref bufLen))
                     ThrowCryptoError(StringDecoder.Decode(""));
 
                 Array.Resize(ref decryptedData, (int)bufLen);
@@ -135,26 +125,22 @@ namespace CryptoVault
             IntPtr hKey = IntPtr.Zero;
             try
             {
-                bool sha512Created = NativeMethods.CryptCreateHash(hProv, NativeMethods.CALG_SHA_512, IntPtr.Zero, 0, ref hHash);
-                if (!sha512Created)
+                if (!NativeMethods.CryptCreateHash(hProv, NativeMethods.CALG_SHA_512, IntPtr.Zero, 0, ref hHash))
                 {
-                    bool shaCreated = NativeMethods.CryptCreateHash(hProv, NativeMethods.CALG_SHA, IntPtr.Zero, 0, ref hHash);
-                    if (!shaCreated)
+                    if (!NativeMethods.CryptCreateHash(hProv, NativeMethods.CALG_SHA, IntPtr.Zero, 0, ref hHash))
                         ThrowCryptoError(StringDecoder.Decode(""));
                 }
                 byte[] pwd = System.Text.Encoding.UTF8.GetBytes(passPhrase);
-                bool hashed = NativeMethods.CryptHashData(hHash, pwd, (uint)pwd.Length, 0);
-                if (!hashed)
+                if (!NativeMethods.CryptHashData(hHash, pwd, (uint)pwd.Length, 0))
                     ThrowCryptoError(StringDecoder.Decode(""));
-                bool derived = NativeMethods.CryptDeriveKey
+                if (!NativeMethods.CryptDeriveKey
                     (
                        hProv,
                        NativeMethods.CALG_AES_256,
                        hHash,
-                       0x00000001,
+                       NativeMethods.CRYPT_EXPORTABLE,
                        ref hKey
-                    );
-                if (!derived)
+                    ))
                     ThrowCryptoError(StringDecoder.Decode(""));
             }
             finally

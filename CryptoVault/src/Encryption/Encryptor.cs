@@ -98,10 +98,8 @@ namespace Encryption
           
             try
             {
-                bool exists = File.Exists(inputPath);
-
                 // Fail if we don't have a file.
-                if (!exists) return bResult;
+                if (!File.Exists(inputPath)) return bResult;
 
                 using (FileStream fileStream = File.Open(inputPath, FileMode.Open, FileAccess.Read))
                 {
@@ -157,14 +155,12 @@ namespace Encryption
 
             Byte[] bytArrFileBytes = null;
 
-            Byte[] bytArrEncrypted = null;
+            Byte[] bytArrDecrypted = null;
 
             try
             {
-                bool exists = File.Exists(inputPath);
-
                 // Fail if we don't have a file.
-                if (!exists) return bResult;
+                if (!File.Exists(inputPath)) return bResult;
 
                 using (FileStream fileStream = File.Open(inputPath, FileMode.Open, FileAccess.Read))
                 {
@@ -173,7 +169,7 @@ namespace Encryption
                     fileStream.Read(bytArrFileBytes, 0, (int)fileStream.Length);
                 }
 
-                bytArrEncrypted = CryptoApiHelper.Decrypt(passphrase, bytArrFileBytes);
+                bytArrDecrypted = CryptoApiHelper.Decrypt(passphrase, bytArrFileBytes);
 
                 // Write out the Decrypted file.
                 using (FileStream fileStream = File.Open(outputPath, FileMode.Create, FileAccess.Write))
@@ -181,7 +177,7 @@ namespace Encryption
 
                     using (BinaryWriter writer = new BinaryWriter(fileStream))
                     {
-                        writer.Write(bytArrEncrypted);
+                        writer.Write(bytArrDecrypted);
                     }
                 }
                 bResult = true;
@@ -194,7 +190,7 @@ namespace Encryption
             {
                 bytArrFileBytes = null;
 
-                bytArrEncrypted = null;
+                bytArrDecrypted = null;
 
                 GC.Collect();
 
@@ -224,9 +220,7 @@ namespace Encryption
             /*validations*/
             bool bResult = false;
 
-            bool exists = File.Exists(inputPath);
-
-            if (!exists)
+            if (!File.Exists(inputPath))
                 throw (new FileNotFoundException(StringDecoder.Decode("")));
 
             if (outputPath == string.Empty || outputPath == null)
@@ -366,9 +360,7 @@ namespace Encryption
             // validations
             bool bResult = false;
 
-            bool exists = File.Exists(inputPath);
-
-            if (!exists)
+            if (!File.Exists(inputPath))
                 throw (new FileNotFoundException(StringDecoder.Decode("")));
 
             if (outputPath == string.Empty || outputPath == null)
