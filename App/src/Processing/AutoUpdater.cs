@@ -30,8 +30,7 @@ namespace App.Processing
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(dataStream);
-                XmlNodeReader docReader = new XmlNodeReader(doc);
-                try
+                using (XmlNodeReader docReader = new XmlNodeReader(doc))
                 {
                     while (docReader.Read())
                     {
@@ -61,11 +60,6 @@ namespace App.Processing
                         }
                     }
                 }
-                finally
-                {
-                    if (docReader != null)
-                        ((IDisposable)docReader).Dispose();
-                }
             }
             catch (Exception e) { AppServices.NotifyManager.NotifyError("Error checking update: " + e.Message); }
 
@@ -77,7 +71,7 @@ namespace App.Processing
         {
             bool success = false;
 
-            if ((m_setupPath) != null && (m_setupPath) != string.Empty)
+            if (m_setupPath != null && m_setupPath != string.Empty)
             {
                 try
                 {
@@ -98,7 +92,7 @@ namespace App.Processing
             return success;
         }
 
-        private void ReadVersionInfoAsync(object sender, OpenReadCompletedEventArgs e)
+        private void ReadVersionInfoCompletedHandler(object sender, OpenReadCompletedEventArgs e)
         {
             Stream streamData = null; try {
                 streamData = e.Result;
@@ -209,7 +203,7 @@ namespace App.Processing
             try
             {
                 WebClient webClient = new WebClient();
-                webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(ReadVersionInfoAsync);
+                webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(ReadVersionInfoCompletedHandler);
                 webClient.OpenReadAsync(new Uri(AppSettings.Default.AutoupdateURL));
             }
             catch (Exception e)
